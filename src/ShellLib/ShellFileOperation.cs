@@ -170,4 +170,53 @@ namespace ShellLib
     }
     
     #endregion
+
+    /// <summary>
+    /// One shell file operation over lists of files, carried out by SHFileOperation.
+    /// </summary>
+    public class ShellFileOperation
+    {
+        public enum FileOperations : uint
+        {
+            FO_MOVE = 0x0001,
+        }
+
+        private const UInt16 FOF_MULTIDESTFILES = 0x0001;
+
+        public FileOperations Operation;
+        public IntPtr OwnerWindow;
+        public string[] SourceFiles;
+        public string[] DestFiles;
+
+        [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
+        private struct SHFILEOPSTRUCT
+        {
+            public IntPtr hwnd;
+            public FileOperations wFunc;
+            public string pFrom;
+            public string pTo;
+            public UInt16 fFlags;
+            public Int32 fAnyOperationsAborted;
+            public IntPtr hNameMappings;
+            public string lpszProgressTitle;
+        }
+
+        [DllImport("shell32.dll", CharSet = CharSet.Unicode)]
+        private static extern Int32 SHFileOperation(ref SHFILEOPSTRUCT lpFileOp);
+
+        /// <summary>
+        /// Returns true when the shell carried out the whole operation.
+        /// </summary>
+        public bool DoOperation()
+        {
+            SHFILEOPSTRUCT op = new SHFILEOPSTRUCT();
+            op.hwnd = OwnerWindow;
+            op.wFunc = Operation;
+            // Both lists are double-null-terminated: each name ends with a null, the list with one more.
+            op.pFrom = String.Join("\0", SourceFiles) + "\0";
+            op.pTo = String.Join("\0", DestFiles) + "\0";
+            op.fFlags = DestFiles.Length > 1 ? FOF_MULTIDESTFILES : (UInt16)0;
+            return SHFileOperation(ref op) == 0 && op.fAnyOperationsAborted == 0;
+        }
+    }
 }
