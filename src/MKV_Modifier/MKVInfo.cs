@@ -264,7 +264,7 @@ namespace MKV_Modifier
 
                 if (bRename)
                 {
-                    string sMKVMergeExe = "\"" + m_MKVToolnixDir + m_MKVMergeExe + "\"";
+                    string sMKVMergeExe = m_MKVToolnixDir + m_MKVMergeExe;
                     string sMKVMergeCMD = " --ui-language en -o \"" + sFileNameTarget + "\" " + sOptions + " \"" + sFileNameSourceBak + "\"";
                     
                     // Simulate mode returns before anything runs, but in the no-temp-dir case the
@@ -365,7 +365,7 @@ namespace MKV_Modifier
 
                 string sFileNameTemp = Path.GetFileNameWithoutExtension(sFileName);
 
-                string sMKVPropEditExe = "\"" + m_MKVToolnixDir + m_MKVPropEditExe + "\"";
+                string sMKVPropEditExe = m_MKVToolnixDir + m_MKVPropEditExe;
                 // The options string is appended unquoted, so it must already be a valid
                 // mkvpropedit argument list beginning with a space.
                 string sMKVPropEditCMD = " \"" + sFileName + "\" " + sOptions;
@@ -416,7 +416,7 @@ namespace MKV_Modifier
         {
             try
             {
-                string sMKVInfoExe = "\"" + m_MKVToolnixDir + m_MKVInfoExe + "\"";
+                string sMKVInfoExe = m_MKVToolnixDir + m_MKVInfoExe;
                 string sMKVInfoCMD = " --ui-language en  \"" + sFileName + "\"";
                 m_myLog.Log(m_myLog.LogLevelMore, "MKVInfo.exe wird gestartet (Aufruf: "+ sMKVInfoExe + sMKVInfoCMD + ")");
                 // mkvinfo is read through the plain Process runner, not ProcessCaller, so its
