@@ -21,7 +21,6 @@ namespace MKV_Modifier
         public Form1()
         {
             InitializeComponent();
-            TempDir = "";
             m_myLog.LogTextBox = textBoxLog;
             textBoxMKVToolnixDir.Text = Settings.Default.MKVToolnixDir;
             textBoxTempDir.Text = Settings.Default.TempDir;
@@ -94,7 +93,8 @@ namespace MKV_Modifier
             }
 
             string sMKVToolnixDir = textBoxMKVToolnixDir.Text;
-            if (!sMKVToolnixDir.EndsWith(Path.DirectorySeparatorChar.ToString()) && !sMKVToolnixDir.EndsWith("\\"))
+            // MKVInfo appends the exe names directly; an empty folder leaves them to the PATH.
+            if (sMKVToolnixDir != "" && !sMKVToolnixDir.EndsWith(Path.DirectorySeparatorChar.ToString()))
             { sMKVToolnixDir += Path.DirectorySeparatorChar; }
             TempDir = checkBoxUseTempDir.Checked ? textBoxTempDir.Text : "";
             DoNotModifyFiles = checkBoxDoNotModifyFiles.Checked;
