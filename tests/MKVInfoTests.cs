@@ -59,13 +59,6 @@ public class MKVInfoTests
         return (string)form.Invoke((Func<string>)(() => Find<TextBox>("textBoxLog").Text));
     }
 
-    static string NewDir()
-    {
-        string sDir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(sDir);
-        return sDir;
-    }
-
     static string Run(string sExe, string sArgs)
     {
         ProcessStartInfo info = new ProcessStartInfo(sExe, sArgs);
@@ -85,7 +78,7 @@ public class MKVInfoTests
     {
         if (s_Media == null)
         {
-            s_Media = NewDir();
+            s_Media = ShellLibTests.NewDir();
             using (BinaryWriter w = new BinaryWriter(File.Create(Path.Combine(s_Media, "a.wav"))))
             {
                 w.Write("RIFF".ToCharArray()); w.Write(36 + 16000); w.Write("WAVEfmt ".ToCharArray());
@@ -121,7 +114,7 @@ public class MKVInfoTests
     [Fact]
     public void FileWithLanguagesAndNoCompressionIsLeftAsItWas()
     {
-        string sDir = NewDir();
+        string sDir = ShellLibTests.NewDir();
         string sFile = MakeMkv(sDir, "ok.mkv", "--language 0:ger", "--language 0:ger");
         byte[] before = File.ReadAllBytes(sFile);
 
@@ -133,7 +126,7 @@ public class MKVInfoTests
     [Fact]
     public void UndTrackIsSetToEnglishInPlace()
     {
-        string sDir = NewDir();
+        string sDir = ShellLibTests.NewDir();
         string sFile = Und(sDir);
         Assert.Equal("und,ger", Tracks(sFile));
 
@@ -145,7 +138,7 @@ public class MKVInfoTests
     [Fact]
     public void CompressedFileIsRemuxedAndOriginalKept()
     {
-        string sDir = NewDir();
+        string sDir = ShellLibTests.NewDir();
         string sFile = Compressed(sDir);
         byte[] before = File.ReadAllBytes(sFile);
         Assert.Equal("und,ger compressed", Tracks(sFile));
@@ -159,7 +152,7 @@ public class MKVInfoTests
     [Fact]
     public void StartRemuxesThroughTempFolderAndProcessesEveryFile()
     {
-        string sDir = NewDir(), sTemp = NewDir();
+        string sDir = ShellLibTests.NewDir(), sTemp = ShellLibTests.NewDir();
         string sFile = Compressed(sDir), sUnd = Und(sDir);
         byte[] before = File.ReadAllBytes(sFile);
 
@@ -173,7 +166,7 @@ public class MKVInfoTests
     [Fact]
     public void SimulateChangesNoFile()
     {
-        string sDir = NewDir(), sTemp = NewDir();
+        string sDir = ShellLibTests.NewDir(), sTemp = ShellLibTests.NewDir();
         string sFile = Compressed(sDir), sUnd = Und(sDir);
         byte[] before = File.ReadAllBytes(sFile), beforeUnd = File.ReadAllBytes(sUnd);
 

@@ -6,7 +6,7 @@ using Xunit;
 
 public class ShellLibTests
 {
-    static string NewDir()
+    internal static string NewDir()
     {
         string sDir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(sDir);
