@@ -12,7 +12,7 @@ namespace MKV_Modifier
         private MyLogging m_myLog = new MyLogging();
 
         /// <summary>
-        /// The temp folder while "Temp-Ordner verwenden" is checked, else ""; taken at Start.
+        /// The temp folder while "Temp-Ordner" is checked, else ""; taken at Start.
         /// </summary>
         public string TempDir { get; set; }
         public bool DoNotModifyFiles { get; set; }
