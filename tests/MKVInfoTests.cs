@@ -54,7 +54,8 @@ public class MKVInfoTests
             Find<NumericUpDown>("numericUpDownLogLevel").Value = 2;
             Find<Button>("buttonStart").PerformClick();
         });
-        while (!(bool)form.Invoke((Func<bool>)(() => Find<Button>("buttonStart").Enabled)))
+        // At most a minute, so that a run stopped by a message box fails the test.
+        for (int i = 0; i < 1200 && !(bool)form.Invoke((Func<bool>)(() => Find<Button>("buttonStart").Enabled)); i++)
         { Thread.Sleep(50); }
         return (string)form.Invoke((Func<string>)(() => Find<TextBox>("textBoxLog").Text));
     }
@@ -164,17 +165,34 @@ public class MKVInfoTests
     }
 
     [Fact]
+    public void FailedRemuxKeepsOriginalUnderItsName()
+    {
+        string sDir = ShellLibTests.NewDir();
+        string sFile = Compressed(sDir);
+        byte[] before = File.ReadAllBytes(sFile);
+
+        // mkvmerge refuses to write its output over its input, which it is when the temp folder
+        // is the file's own folder.
+        Assert.Contains("Aktion wurde abgebrochen!", Start(sDir, sDir, false));
+        Assert.Equal(before, File.ReadAllBytes(sFile));
+        Assert.Single(Directory.GetFiles(sDir));
+    }
+
+    [Fact]
     public void SimulateChangesNoFile()
     {
         string sDir = ShellLibTests.NewDir(), sTemp = ShellLibTests.NewDir();
         string sFile = Compressed(sDir), sUnd = Und(sDir);
         byte[] before = File.ReadAllBytes(sFile), beforeUnd = File.ReadAllBytes(sUnd);
 
-        Assert.Contains("NUR SIMULIERT!", Start(sDir, sTemp, true));
-        Assert.Equal(before, File.ReadAllBytes(sFile));
-        Assert.Equal(beforeUnd, File.ReadAllBytes(sUnd));
-        Assert.Equal(2, Directory.GetFiles(sDir).Length);
-        Assert.Empty(Directory.GetFiles(sTemp));
+        foreach (string sTempDir in new[] { sTemp, "" })
+        {
+            Assert.Contains("NUR SIMULIERT!", Start(sDir, sTempDir, true));
+            Assert.Equal(before, File.ReadAllBytes(sFile));
+            Assert.Equal(beforeUnd, File.ReadAllBytes(sUnd));
+            Assert.Equal(2, Directory.GetFiles(sDir).Length);
+            Assert.Empty(Directory.GetFiles(sTemp));
+        }
     }
 
     [Fact]

@@ -26,6 +26,7 @@ namespace MKV_Modifier
         int m_TrackCount = 0;
         bool m_HeaderCompression = false;
         string m_Output;
+        int m_ExitCode;
         bool m_bProgressStarted;
         bool m_UseTaskbarProgressbar = false;
 
@@ -241,7 +242,8 @@ namespace MKV_Modifier
 
                     sFileNameSourceBak = sFileNameSourceDir + Path.GetFileNameWithoutExtension(sFileNameSource) + "_orig" + ".mkv";
                     sFileNameTarget = sFileNameSourceDir + Path.GetFileName(sFileNameSource);
-                    bRename = MoveFile(sFileNameSource, sFileNameSourceBak);
+                    // Simulate mode renames nothing; the simulated call then names the "_orig" file.
+                    bRename = m_InstanceRef.DoNotModifyFiles || MoveFile(sFileNameSource, sFileNameSourceBak);
                     if (!bRename)
                     {
                         m_myLog.Log(m_myLog.LogLevelMore, "Datei konnte nicht von '" + sFileNameSource + "' nach " + sFileNameSourceBak + " umbenannt werden! Aktion wurde abgebrochen!");
@@ -267,8 +269,7 @@ namespace MKV_Modifier
                     string sMKVMergeExe = m_MKVToolnixDir + m_MKVMergeExe;
                     string sMKVMergeCMD = " --ui-language en -o \"" + sFileNameTarget + "\" " + sOptions + " \"" + sFileNameSourceBak + "\"";
                     
-                    // Simulate mode returns before anything runs, but in the no-temp-dir case the
-                    // source has already been renamed to "_orig" by this point.
+                    // Simulate mode returns before anything runs.
                     if (m_InstanceRef.DoNotModifyFiles == true)
                     {
                         m_myLog.Log(m_myLog.LogLevelMore, "NUR SIMULIERT! - MKVMerge.exe wird gestartet (Aufruf: " + sMKVMergeExe + sMKVMergeCMD + ")...");
@@ -296,7 +297,7 @@ namespace MKV_Modifier
                         m_InstanceRef.setTBProgressState(m_InstanceRef.FormTaskbarManager, Microsoft.WindowsAPICodePack.Taskbar.TaskbarProgressBarState.Normal);
                     }
                     // RunCMD blocks until mkvmerge finishes; its output only drives the progress
-                    // display and the log, and the exit result is not checked.
+                    // display and the log.
                     string sResult = RunCMD(sMKVMergeExe, sMKVMergeCMD);
                     m_InstanceRef.setControlVisibleState(m_InstanceRef.Form1ProgressBar, false);
                     m_InstanceRef.setControlVisibleState(m_InstanceRef.Form1ProgressBarLabel, false);
@@ -305,6 +306,18 @@ namespace MKV_Modifier
                     if (m_UseTaskbarProgressbar == true)
                     {
                         m_InstanceRef.setTBProgressState(m_InstanceRef.FormTaskbarManager, Microsoft.WindowsAPICodePack.Taskbar.TaskbarProgressBarState.NoProgress);
+                    }
+                    // mkvmerge exits with 0 when done, 1 when done with warnings and 2 on errors;
+                    // on errors, without a temp dir, the original gets its name back.
+                    if (m_ExitCode != 0 && m_ExitCode != 1)
+                    {
+                        m_myLog.Log(m_myLog.LogLevelLittle, "MKVMerge.exe ist fehlgeschlagen (Exit-Code " + m_ExitCode + ")! Aktion wurde abgebrochen!");
+                        if (InstanceRef.TempDir == "")
+                        {
+                            File.Delete(sFileNameTarget);
+                            MoveFile(sFileNameSourceBak, sFileNameSource);
+                        }
+                        return false;
                     }
                     
                     if (sTrackOptionsLangPropedit != "")
@@ -438,6 +451,7 @@ namespace MKV_Modifier
                 // m_Output collects both output streams through writeStreamInfo and is cleared per
                 // call, so only one RunCMD may run at a time.
                 m_Output = "";
+                m_ExitCode = -1;
                 ProcessCaller pc = new ProcessCaller(m_InstanceRef);
                 pc.FileName = sExe;
                 pc.Arguments = sArgs;
@@ -452,6 +466,7 @@ namespace MKV_Modifier
                 {
                     System.Threading.Thread.Sleep(10);
                 }
+                m_ExitCode = pc.ExitCode;
 
                 return m_Output;
             }
@@ -521,6 +536,7 @@ namespace MKV_Modifier
                 // mkvinfo fills the pipe buffer.
                 sOutput = oMKVInfoProc.StandardOutput.ReadToEnd();
                 oMKVInfoProc.WaitForExit();
+                oMKVInfoProc.Dispose();
 
                 return sOutput;
             }

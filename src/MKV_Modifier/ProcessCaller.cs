@@ -27,6 +27,7 @@ namespace MKV_Modifier
         private ISynchronizeInvoke m_Target;
         private Process m_Process = null;
         private volatile bool m_IsDone = false;
+        private int m_ExitCode = 0;
 
         public string FileName = "";
         public string Arguments = "";
@@ -44,6 +45,14 @@ namespace MKV_Modifier
         public bool IsDone
         {
             get { return m_IsDone; }
+        }
+
+        /// <summary>
+        /// The process's exit code, once IsDone.
+        /// </summary>
+        public int ExitCode
+        {
+            get { return m_ExitCode; }
         }
 
         /// <summary>
@@ -74,7 +83,9 @@ namespace MKV_Modifier
                 // WaitForExit without a timeout also waits for the end of both output streams;
                 // IsDone is set on the target's thread, after every line posted before it.
                 process.WaitForExit();
-                m_Target.BeginInvoke(new ThreadStart(delegate() { m_IsDone = true; }), null);
+                int iExitCode = process.ExitCode;
+                process.Dispose();
+                m_Target.BeginInvoke(new ThreadStart(delegate() { m_ExitCode = iExitCode; m_IsDone = true; }), null);
             });
             waiter.IsBackground = true;
             waiter.Start();

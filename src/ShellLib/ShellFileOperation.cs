@@ -108,14 +108,14 @@ namespace ShellLib
         int BindToObject(
             IntPtr pidl, /* PCUIDLIST_RELATIVE */
             IntPtr pbc,
-            [In] Guid riid,
+            ref Guid riid,
             out IntPtr ppv);
 
         [MethodImplAttribute(MethodImplOptions.PreserveSig)]
         int BindToStorage(
             IntPtr pidl, /* PCUIDLIST_RELATIVE */
             IntPtr pbc,
-            [In] Guid riid,
+            ref Guid riid,
             out IntPtr ppv);
 
         [MethodImplAttribute(MethodImplOptions.PreserveSig)]
@@ -127,7 +127,7 @@ namespace ShellLib
         [MethodImplAttribute(MethodImplOptions.PreserveSig)]
         int CreateViewObject(
             IntPtr hwndOwner,
-            Guid riid,
+            ref Guid riid,
             out IntPtr ppv);
 
         /// <summary>
@@ -146,7 +146,7 @@ namespace ShellLib
             IntPtr hwndOwner,
             UInt32 cidl,
             IntPtr[] /* PCUITEMID_CHILD_ARRAY */ apidl,
-            Guid riid,
+            ref Guid riid,
             ref UInt32 rgfReserved,
             out IntPtr ppv);
 

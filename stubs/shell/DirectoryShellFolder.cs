@@ -48,11 +48,11 @@ namespace ShellStubs
         }
 
         public int EnumObjects(IntPtr hwnd, Int32 grfFlags, out IntPtr ppenumIDList) { throw new NotImplementedException(); }
-        public int BindToObject(IntPtr pidl, IntPtr pbc, Guid riid, out IntPtr ppv) { throw new NotImplementedException(); }
-        public int BindToStorage(IntPtr pidl, IntPtr pbc, Guid riid, out IntPtr ppv) { throw new NotImplementedException(); }
+        public int BindToObject(IntPtr pidl, IntPtr pbc, ref Guid riid, out IntPtr ppv) { throw new NotImplementedException(); }
+        public int BindToStorage(IntPtr pidl, IntPtr pbc, ref Guid riid, out IntPtr ppv) { throw new NotImplementedException(); }
         public int CompareIDs(Int32 lParam, IntPtr pidl1, IntPtr pidl2) { throw new NotImplementedException(); }
-        public int CreateViewObject(IntPtr hwndOwner, Guid riid, out IntPtr ppv) { throw new NotImplementedException(); }
-        public int GetUIObjectOf(IntPtr hwndOwner, UInt32 cidl, IntPtr[] apidl, Guid riid, ref UInt32 rgfReserved, out IntPtr ppv) { throw new NotImplementedException(); }
+        public int CreateViewObject(IntPtr hwndOwner, ref Guid riid, out IntPtr ppv) { throw new NotImplementedException(); }
+        public int GetUIObjectOf(IntPtr hwndOwner, UInt32 cidl, IntPtr[] apidl, ref Guid riid, ref UInt32 rgfReserved, out IntPtr ppv) { throw new NotImplementedException(); }
         public int SetNameOf(IntPtr hwnd, IntPtr pidl, string pszName, UInt32 uFlags, out IntPtr ppidlOut) { throw new NotImplementedException(); }
     }
 }
