@@ -135,11 +135,10 @@ namespace MKV_Modifier
                                 string sSearch = "  + Track number: ";
                                 if (sEntry.StartsWith(sSearch))
                                 {
-                                    string sValue = "";
                                     // A track number may carry a second value in parentheses, e.g.
                                     // "2 (track ID for mkvmerge & mkvextract: 1)" gives "2";
                                     // mkvpropedit's "track:" selector takes that first number.
-                                    sValue = GetValueFromEntry(sEntry, sSearch);
+                                    string sValue = GetValueFromEntry(sEntry, sSearch);
                                     if (sValue.Contains("("))
                                     {
                                         myTrack.Number = sValue.Split('(').ElementAt(0).Trim();
@@ -298,7 +297,7 @@ namespace MKV_Modifier
                     }
                     // RunCMD blocks until mkvmerge finishes; its output only drives the progress
                     // display and the log.
-                    string sResult = RunCMD(sMKVMergeExe, sMKVMergeCMD);
+                    RunCMD(sMKVMergeExe, sMKVMergeCMD);
                     m_InstanceRef.setControlVisibleState(m_InstanceRef.Form1ProgressBar, false);
                     m_InstanceRef.setControlVisibleState(m_InstanceRef.Form1ProgressBarLabel, false);
                     m_InstanceRef.Form1ProgressBarValue = 0;
@@ -372,12 +371,6 @@ namespace MKV_Modifier
         {
             try
             {
-                string sPath = Path.GetDirectoryName(sFileName);
-                if (!sPath.EndsWith("\\"))
-                { sPath = sPath + "\\"; }
-
-                string sFileNameTemp = Path.GetFileNameWithoutExtension(sFileName);
-
                 string sMKVPropEditExe = m_MKVToolnixDir + m_MKVPropEditExe;
                 // The options string is appended unquoted, so it must already be a valid
                 // mkvpropedit argument list beginning with a space.
@@ -392,7 +385,7 @@ namespace MKV_Modifier
                     m_myLog.Log(m_myLog.LogLevelMore, "MKVPropEdit.exe wird gestartet (Aufruf: " + sMKVPropEditExe + sMKVPropEditCMD + ")...");
                 }
                 
-                string sResult = RunCMD(sMKVPropEditExe, sMKVPropEditCMD);
+                RunCMD(sMKVPropEditExe, sMKVPropEditCMD);
                 return true;
             }
             catch (Exception ex)
@@ -434,8 +427,7 @@ namespace MKV_Modifier
                 m_myLog.Log(m_myLog.LogLevelMore, "MKVInfo.exe wird gestartet (Aufruf: "+ sMKVInfoExe + sMKVInfoCMD + ")");
                 // mkvinfo is read through the plain Process runner, not ProcessCaller, so its
                 // whole output comes back as one string to be parsed.
-                string sResult = BAKRunCMD(sMKVInfoExe, sMKVInfoCMD);
-                return sResult;
+                return BAKRunCMD(sMKVInfoExe, sMKVInfoCMD);
             }
             catch (Exception ex)
             {
@@ -531,10 +523,9 @@ namespace MKV_Modifier
                 oMKVInfoProc.StartInfo.WindowStyle = ProcessWindowStyle.Minimized;
                 oMKVInfoProc.StartInfo.CreateNoWindow = true;
                 oMKVInfoProc.Start();
-                string sOutput;
                 // Stdout is read fully before WaitForExit; waiting first could block forever once
                 // mkvinfo fills the pipe buffer.
-                sOutput = oMKVInfoProc.StandardOutput.ReadToEnd();
+                string sOutput = oMKVInfoProc.StandardOutput.ReadToEnd();
                 oMKVInfoProc.WaitForExit();
                 oMKVInfoProc.Dispose();
 
@@ -555,23 +546,11 @@ namespace MKV_Modifier
             try
             {
                 ShellLib.ShellFileOperation shellOp = new ShellLib.ShellFileOperation();
-                string[] sources = new string[1];
-                string[] targets = new string[1];
-                sources[0] = sFileNameFrom;
-                targets[0] = sFileNameTo;
                 shellOp.Operation = ShellLib.ShellFileOperation.FileOperations.FO_MOVE;
                 shellOp.OwnerWindow = m_InstanceRef.Handle;
-                shellOp.SourceFiles = sources;
-                shellOp.DestFiles = targets;
-                bool bSuccess = shellOp.DoOperation();
-                if (bSuccess == true)
-                {
-                    return true;
-                }
-                else
-                {
-                    return false;
-                }
+                shellOp.SourceFiles = new string[] { sFileNameFrom };
+                shellOp.DestFiles = new string[] { sFileNameTo };
+                return shellOp.DoOperation();
             }
             catch (Exception ex)
             {
