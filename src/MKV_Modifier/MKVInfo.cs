@@ -185,8 +185,8 @@ namespace MKV_Modifier
                         }
                         m_myLog.Log(m_myLog.LogLevelMore, myTrack.ToString());
                     }
-                    m_myLog.Log(m_myLog.LogLevelDebug, "sTrackOptionsComp = '" + sTrackOptionsComp.ToString() + "'");
-                    m_myLog.Log(m_myLog.LogLevelDebug, "sTrackOptionsLangPropedit = '" + sTrackOptionsLangPropedit.ToString() + "'");
+                    m_myLog.Log(m_myLog.LogLevelDebug, "sTrackOptionsComp = '" + sTrackOptionsComp + "'");
+                    m_myLog.Log(m_myLog.LogLevelDebug, "sTrackOptionsLangPropedit = '" + sTrackOptionsLangPropedit + "'");
                     if (m_HeaderCompression == true)
                     {                       
                         // Track ID -1 makes mkvmerge apply "none" to every track, so one option
@@ -533,7 +533,7 @@ namespace MKV_Modifier
             }
             catch (Exception ex)
             {
-                MessageBox.Show(ex.Message.ToString() + System.Environment.NewLine + ex.ToString() + System.Environment.NewLine + "Exe: "+ sExe + System.Environment.NewLine + "Args: " + sArgs);
+                MessageBox.Show(ex.Message + System.Environment.NewLine + ex.ToString() + System.Environment.NewLine + "Exe: "+ sExe + System.Environment.NewLine + "Args: " + sArgs);
                 return "";
             }
         }
