@@ -350,7 +350,7 @@ namespace MKV_Modifier
                         }
                     }
                     // Sets the working directory to the source drive's root.
-                    System.IO.Directory.SetCurrentDirectory(Path.GetPathRoot(sFileNameSource));
+                    Directory.SetCurrentDirectory(Path.GetPathRoot(sFileNameSource));
                     return true;
                 }
                 else
@@ -485,18 +485,18 @@ namespace MKV_Modifier
                 // it.
                 if (m_bProgressStarted == false)
                 {
-                    m_myLog.Log(m_myLog.LogLevelLittle, System.Environment.NewLine);
+                    m_myLog.Log(m_myLog.LogLevelLittle, Environment.NewLine);
                     m_bProgressStarted = true;
                 }
                 m_myLog.LogReplace(m_myLog.LogLevelLittle, e.Text);
                 int percent = 0;
                 // The first digit run is taken as the percent, e.g. "Progress: 42%" gives 42;
                 // without a number the bars go to 0.
-                System.Text.RegularExpressions.Regex re = new System.Text.RegularExpressions.Regex(@"\d+");
-                System.Text.RegularExpressions.Match m = re.Match(e.Text);
+                Regex re = new Regex(@"\d+");
+                Match m = re.Match(e.Text);
                 if (m.Success)
                 {
-                    percent = System.Convert.ToInt16(m.Value);
+                    percent = Convert.ToInt16(m.Value);
                 }
                 if (m_UseTaskbarProgressbar == true)
                 {
@@ -533,7 +533,7 @@ namespace MKV_Modifier
             }
             catch (Exception ex)
             {
-                MessageBox.Show(ex.Message + System.Environment.NewLine + ex.ToString() + System.Environment.NewLine + "Exe: "+ sExe + System.Environment.NewLine + "Args: " + sArgs);
+                MessageBox.Show(ex.Message + Environment.NewLine + ex.ToString() + Environment.NewLine + "Exe: "+ sExe + Environment.NewLine + "Args: " + sArgs);
                 return "";
             }
         }
